@@ -19,8 +19,6 @@ using NemoClient.ViewModel.Data;
 using System.Drawing;
 using NemoClient.Utility;
 using Res = NemoClient.View.Utils.Res;
-using NemoFramework.Extension.Runtime;
-using NemoFramework.Mosecord;
 using NemoClient.Util;
 using System.Diagnostics;
 using NemoClient.View.PopupWindows.Dialog;
