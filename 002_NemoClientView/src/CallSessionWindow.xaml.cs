@@ -170,6 +170,11 @@ namespace NemoClient.View
             mConferenceReminder?.HideReminderBar();
         }
 
+        public void ShowToolBar()
+        {
+            CallToolBarBorder.Visibility = Visibility.Visible;
+        }
+
         public void InitClearLayout() {
             NemoClient.Locator.ViewModelLocator.Instance.CallSessionVM?.InitClearLayout();
         }
@@ -774,11 +779,10 @@ namespace NemoClient.View
                 if (mIncomingCallPage == null)
                 {
                     mIncomingCallPage = new IncomingCallPage();
+                    // The result handler is added once, when the page is made, so each answer
+                    // raises HandleIncomingCallResult once however often the page is shown.
+                    mIncomingCallPage.CallResultEvent += HandleIncomingCallResult;
                 }
-
-                // The result handler is added again on every show, so a page shown more than once
-                // raises HandleIncomingCallResult once for each subscription.
-                mIncomingCallPage.CallResultEvent += HandleIncomingCallResult;
 
                 IncomingCallFrame.NavigationService.Navigate(mIncomingCallPage);
                 (this.DataContext as CallSessionViewModel).OnIncomingCallPageShow(mIncomingCallPage);

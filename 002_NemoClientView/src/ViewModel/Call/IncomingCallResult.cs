@@ -1,0 +1,8 @@
+namespace NemoClient.ViewModel.Call
+{
+    public enum IncomingCallResult
+    {
+        Answer,
+        Reject
+    }
+}
