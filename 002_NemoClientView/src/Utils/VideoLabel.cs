@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -45,7 +46,7 @@ namespace NemoClient.View.Utils
             foreach (UIElement child in mGrid.Children)
             {
                 child.Measure(new Size(width, double.PositiveInfinity));
-                height = System.Math.Max(height, child.DesiredSize.Height);
+                height = Math.Max(height, child.DesiredSize.Height);
             }
             return height;
         }
