@@ -1175,7 +1175,7 @@ namespace NemoClient.View
             log.Info($"OpenTranlatorPopWin");
 
             // 判断窗体是否存在
-            if (!WindowHelper.CheckWindowExist(mTransLatorNotifyWin) || mTranlatorPopWin == null)
+            if (!WindowHelper.CheckWindowExist(mTranlatorPopWin))
             {
                 mTranlatorPopWin = new TranlatorChannelPopWin(viewModel);
             }
@@ -1407,7 +1407,7 @@ namespace NemoClient.View
         }
         public void HideRequestDetail()
         {
-            if (mRequestSpeakWindow != null && mRequestSpeakWindow.IsActive)
+            if (mRequestSpeakWindow != null && mRequestSpeakWindow.IsVisible)
             {
                 mRequestSpeakWindow.Hide();
             }
