@@ -13,7 +13,6 @@ namespace WinXYSDK
 
         public CallStateManaged CallState { get; private set; } = CallStateManaged.Ringing;
         public bool AEDumpEnabled { get; private set; }
-        public IReadOnlyList<DateTime> AEDumpMarks => aeDumpMarks;
         /// <summary>
         /// What the far-end camera reported; None until it reports.
         /// </summary>
