@@ -191,7 +191,7 @@ namespace NemoClient.View
         public bool GetCameraStatus()
         {
             // The camera counts as on when the close-camera button is visible.
-            return NemoClient.Locator.ViewModelLocator.Instance.CallSessionVM.CallToolBarModel.CloseCameraVisible == Visibility.Visible ? true : false;
+            return NemoClient.Locator.ViewModelLocator.Instance.CallSessionVM.CallToolBarModel.CloseCameraVisible == Visibility.Visible;
         }
 
         public void OnCallEventReport(CallEventReportInfoManaged info)
@@ -380,8 +380,6 @@ namespace NemoClient.View
 
         void root_Loaded(object sender, RoutedEventArgs e)
         {
-            CallSessionViewModel viewModel = (CallSessionViewModel)this.DataContext;
-
             viewModel.checkEvent += HideMiniWindow;
             viewModel.checkEvent += this.HandleMeetChatMsgWinState;
 
@@ -436,7 +434,7 @@ namespace NemoClient.View
             // again.
             if (!WindowHelper.CheckWindowExist(miniWindow))
             {
-                miniWindow = new MiniCallSessionWindow(this.DataContext as CallSessionViewModel);
+                miniWindow = new MiniCallSessionWindow(viewModel);
             }
 
             miniWindow.Top = wps.Top;
@@ -449,7 +447,7 @@ namespace NemoClient.View
 
             miniWindow.Show();
 
-            ((CallSessionViewModel)this.DataContext)?.MiniWindowElementChanged();
+            viewModel.MiniWindowElementChanged();
         }
 
         public void HideMiniWindow()
@@ -484,8 +482,8 @@ namespace NemoClient.View
             // The local camera video handle is detached from this window before it closes, so it
             // can outlive the window; the null checks cover cases where the service or handle is
             // absent, such as when sharing clears the mini window's owner.
-            VideoHWND qHWND = NemoFramework.Service.NemoServiceFactory.getNemoService()?.getVideoElement4Camera(VideoCaptureOrdinalManaged.VideoCaptureOrdinal_LOCAL) as VideoHWND;
-            qHWND?.ResetParent();
+            VideoHWND localVideoHWND = NemoFramework.Service.NemoServiceFactory.getNemoService()?.getVideoElement4Camera(VideoCaptureOrdinalManaged.VideoCaptureOrdinal_LOCAL) as VideoHWND;
+            localVideoHWND?.ResetParent();
 
             miniWindow?.Close();
         }
@@ -494,7 +492,6 @@ namespace NemoClient.View
         {
             if (e.ClickCount == 2)
             {
-                CallSessionViewModel viewModel = (CallSessionViewModel)this.DataContext;
                 // A title-bar double-click toggles maximize; whichever of maximize and restore can
                 // run is the one executed.
                 if (viewModel.BtnMainMaximize_Click.CanExecute(null))
@@ -514,7 +511,7 @@ namespace NemoClient.View
 
         private void Window_MouseMove(object sender, MouseEventArgs e)
         {
-            ((CallSessionViewModel)this.DataContext).WindowMouseMove();
+            viewModel.WindowMouseMove();
         }
         #endregion
 
@@ -713,7 +710,6 @@ namespace NemoClient.View
             // to the view model.
             mTurningPageNextBtn = new TurningPageNextBtn(this, CallToolBarBorder);
             mTurningPageBackBtn = new TurningPageBackBtn(this);
-            CallSessionViewModel viewModel = (CallSessionViewModel)this.DataContext;
             mTurningPageNextBtn.NextBtnClicked += viewModel.MTurningPageNextBtn_NextBtnClicked;
             mTurningPageBackBtn.BackBtnClicked += viewModel.MTurningPageBackBtn_BackBtnClicked;
             mTurningPageBackBtn.HomeBtnClicked += viewModel.MTurningPageBackBtn_HomeBtnClicked;
@@ -768,7 +764,7 @@ namespace NemoClient.View
                     mCalleePwdValidatePage = new CalleePwdValidatePage();
                 }
                 CalleePwdValidateFrame.NavigationService.Navigate(mCalleePwdValidatePage);
-                (this.DataContext as CallSessionViewModel).OnCalleePwdValidatePageShow(mCalleePwdValidatePage);
+                viewModel.OnCalleePwdValidatePageShow(mCalleePwdValidatePage);
             }
         }
 
@@ -785,7 +781,7 @@ namespace NemoClient.View
                 }
 
                 IncomingCallFrame.NavigationService.Navigate(mIncomingCallPage);
-                (this.DataContext as CallSessionViewModel).OnIncomingCallPageShow(mIncomingCallPage);
+                viewModel.OnIncomingCallPageShow(mIncomingCallPage);
             }
         }
         #endregion
@@ -909,7 +905,6 @@ namespace NemoClient.View
             }
             log.Info("---caption---: cation: " + caption.action + ", content: " + caption.content + ", location: " +
                          caption.location + ", scroll: " + caption.scroll);
-            CallSessionViewModel viewModel = (CallSessionViewModel)this.DataContext;
             if (caption.action.Equals("push"))
             {
                 PreviousCapNotify = caption;
@@ -1242,7 +1237,6 @@ namespace NemoClient.View
         }
         public void InitChatMsgWin()
         {
-            var viewModel = this.DataContext as CallSessionViewModel;
             mChatMsgWin = new MettingChatMsgWindow(this, CallToolBarBorder, viewModel?.CallToolBarModel);
             mChatMsgWin.OnMouseLeftButtonDown += () =>
             {
@@ -1424,13 +1418,11 @@ namespace NemoClient.View
         /// <param name="result"></param>
         public void HandleIncomingCallurlInfo(CallUrlInfoResponse info, RestAPIResults result)
         {
-            CallSessionViewModel viewModel = this.DataContext as CallSessionViewModel;
             viewModel?.OnIncomingCallUrlInfo(info, result);
         }
 
         public void HandleIncomingCallResult(IncomingCallResult result)
         {
-            CallSessionViewModel viewModel = this.DataContext as CallSessionViewModel;
             if (result == IncomingCallResult.Answer)
             {
                 viewModel?.AcceptIncomingCall();

@@ -36,7 +36,7 @@ namespace NemoFramework.Service.RestAPI
         /// 完整协议Scheme
         /// </summary>
         public const String SchemeHostJoinMeeting = XyScheme + SchemeHostHyphen + HostJoinMeeting;
-        public const String SchemeHostJoinMeetingPri = XyPrivateScheme + "://" + HostJoinMeeting;
+        public const String SchemeHostJoinMeetingPri = XyPrivateScheme + SchemeHostHyphen + HostJoinMeeting;
         public const String SchemeHostWxwork = XyScheme + SchemeHostHyphen + HostWxwork;
         public const String SchemeHostThirdAuth = XyScheme + SchemeHostHyphen + HostThirdAuth;
         public const String SchemeHostAnnoCall = XyScheme + SchemeHostHyphen + HostAnnoCall;
